@@ -1,0 +1,159 @@
+using System;
+using System.Windows.Controls;
+using System.Windows.Media;
+
+namespace Drawings
+{
+    public partial class GraphicDraw
+    {
+        protected void DrawArrow(float xHead, float yHead, float xTail, float yTail, float
+            WidthBaseLine)
+        {
+            float Angle;
+            double X;
+            // Vertical and horizontal shafts are handled separately because Atan would divide by a
+            // near-zero x difference.
+            if (Math.Abs(Convert.ToSingle(xTail - xHead)) < 0.00001F)
+            {
+                if (yTail > yHead)
+                {
+                    Angle = 1.5707965F;
+                }
+                else
+                {
+                    Angle = -1.5707965F;
+                }
+            }
+            else if (Math.Abs(Convert.ToSingle(yTail - yHead)) < 0.00001F)
+            {
+                if (xTail > xHead)
+                {
+                    Angle = 0F;
+                }
+                else
+                {
+                    Angle = 3.141593F;
+                }
+            }
+            else
+            {
+                Angle = Convert.ToSingle(Math.Atan(((double)yTail - yHead) / ((double)xTail - xHead)));
+                // Atan only returns -pi/2..pi/2, so tails left of the head are turned by pi to
+                // point the right way.
+                if (xTail < xHead)
+                {
+                    Angle = Angle + 3.141593F;
+                }
+            }
+            // The barbs sit 0.1745 rad (10 degrees) either side of the shaft direction and are
+            // 0.12 units long, e.g. Angle 0 gives a barb at (xHead+0.118, yHead+0.021).
+            float Angle1 = Angle + 0.17453295F;
+            X = xHead;
+            float XL = Convert.ToSingle(Module1.cosf(Angle1) * 0.11999999731779099 + X);
+            float Y = Convert.ToSingle(Module1.sinf(Angle1) * 0.11999999731779099 + yHead);
+            Angle1 = Angle - 0.17453295F;
+            // DrawLineTo draws from the stored pen point (m_dX1, m_dY1), so the shaft runs tail to
+            // head and the barb triangle closes back at the head.
+            m_dX1 = xTail;
+            m_dY1 = yTail;
+            DrawLineTo(xHead, yHead);
+            DrawLineTo(XL, Y);
+            DrawLineTo(Convert.ToSingle(Module1.cosf(Angle1) * 0.11999999731779099 + X), Convert.ToSingle(Module1.sinf(Angle1) * 0.11999999731779099 + yHead));
+            DrawLineTo(xHead, yHead);
+            // The base line is perpendicular to the shaft and runs WidthBaseLine either side of
+            // the head.
+            double XL1 = Module1.sinf(Angle) * (double)WidthBaseLine;
+            XL = Convert.ToSingle(xHead - XL1);
+            double YL = Module1.cosf(Angle) * (double)WidthBaseLine;
+            Y = Convert.ToSingle(yHead + YL);
+            var XR = Convert.ToSingle(xHead + XL1);
+            var YR = Convert.ToSingle(yHead - YL);
+            double dXR = XR;
+            // Ends that differ by less than 0.02 are snapped together so a near-axis base line
+            // comes out exactly straight.
+            if (Math.Abs(Convert.ToSingle(XL - dXR)) < 0.02F)
+            {
+                XL = XR;
+            }
+            double ydata = YR;
+            if (Math.Abs(Convert.ToSingle(Y - ydata)) < 0.02F)
+            {
+                Y = YR;
+            }
+            // Moving the pen point draws the base line from the left end to the right end.
+            m_dX1 = XL;
+            m_dY1 = Y;
+            DrawLineTo(dXR, ydata);
+        }
+
+        protected void MoveToPoint(double dX1, double dY1)
+        {
+            m_dX1 = dX1;
+            m_dY1 = dY1;
+        }
+
+        /// <summary>
+        /// Scales a length only; unlike WcToDc there is no y flip because a length has no origin.
+        /// </summary>
+        protected unsafe void WlhToDlh(double dX, double dY, double* dDeviceX, double* dDeviceY)
+        {
+            *dDeviceX = m_fScale * dX * m_fRatioX;
+            *dDeviceY = m_fScale * dY * m_fRatioY;
+        }
+
+        /// <summary>
+        /// Device y grows downward, so world y is subtracted from the device height.
+        /// </summary>
+        protected unsafe void WcToDc(double dX, double dY, double* dDeviceX, double* dDeviceY)
+        {
+            *dDeviceX = m_fScale * dX * m_fRatioX;
+            *dDeviceY = m_dDeviceHeight - m_fScale * dY * m_fRatioY;
+        }
+
+        private double CalculateTextWidth(string mstrText, double emSize)
+        {
+            double w;
+            // Null or empty text has zero width and skips building FormattedText.
+            if (string.IsNullOrEmpty(mstrText))
+            {
+                return 0;
+            }
+
+            // Culture and font are fixed, so widths do not change with the machine's settings.
+            var sampleText = new FormattedText(
+                    mstrText,
+                    System.Globalization.CultureInfo.GetCultureInfo("en-us"),
+                    System.Windows.FlowDirection.LeftToRight,
+                    new Typeface("Arial"),
+                    emSize,
+                    Brushes.Black);
+            sampleText.SetFontSize(emSize);
+            w = sampleText.Width;
+
+            return w;
+        }
+        public void SetCompanyLogoPath(string mstrCompanyLogoFilePath)
+        {
+            m_mstrLogoFilePath = mstrCompanyLogoFilePath;
+        }
+
+        public int m_iNumData;
+        public int m_iNumChar;
+        public unsafe void* m_hmemData;
+        public unsafe void* m_hmemChar;
+        public int bOutName;
+        public ValueType m_pointMaxXY;
+        public ValueType m_pointOffXY;
+        private Canvas m_canvas = new Canvas();
+        private float m_fScale;
+        private float m_fImageScale;
+        private double m_dX1;
+        private double m_dY1;
+        private double m_fRatioX;
+        private double m_fRatioY;
+        private double m_dDeviceWidth;
+        private double m_dDeviceHeight;
+        private bool m_bDashPen;
+        private string m_mstrLogoFilePath;
+    }
+}
