@@ -93,6 +93,25 @@ namespace Drawings
         }
 
         /// <summary>
+        /// Draws from the stored pen point to (dX2, dY2), which becomes the pen point.
+        /// </summary>
+        protected unsafe void DrawLineTo(double dX2, double dY2)
+        {
+            double dDeviceX1, dDeviceY1, dDeviceX2, dDeviceY2;
+            WcToDc(m_dX1, m_dY1, &dDeviceX1, &dDeviceY1);
+            WcToDc(dX2, dY2, &dDeviceX2, &dDeviceY2);
+            m_canvas.Children.Add(new System.Windows.Shapes.Line
+            {
+                X1 = dDeviceX1,
+                Y1 = dDeviceY1,
+                X2 = dDeviceX2,
+                Y2 = dDeviceY2,
+                Stroke = Brushes.Black
+            });
+            MoveToPoint(dX2, dY2);
+        }
+
+        /// <summary>
         /// Scales a length only; unlike WcToDc there is no y flip because a length has no origin.
         /// </summary>
         protected unsafe void WlhToDlh(double dX, double dY, double* dDeviceX, double* dDeviceY)

@@ -1,0 +1,17 @@
+using System;
+
+namespace Drawings
+{
+    static class Module1
+    {
+        public static float cosf(float fAngle)
+        {
+            return (float)Math.Cos(fAngle);
+        }
+
+        public static float sinf(float fAngle)
+        {
+            return (float)Math.Sin(fAngle);
+        }
+    }
+}
