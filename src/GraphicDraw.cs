@@ -6,6 +6,17 @@ namespace Drawings
 {
     public partial class GraphicDraw
     {
+        public GraphicDraw(double dDeviceWidth, double dDeviceHeight, float fScale, double fRatioX, double fRatioY)
+        {
+            m_dDeviceWidth = dDeviceWidth;
+            m_dDeviceHeight = dDeviceHeight;
+            m_fScale = fScale;
+            m_fRatioX = fRatioX;
+            m_fRatioY = fRatioY;
+            m_canvas.Width = dDeviceWidth;
+            m_canvas.Height = dDeviceHeight;
+        }
+
         protected void DrawArrow(float xHead, float yHead, float xTail, float yTail, float
             WidthBaseLine)
         {
@@ -154,6 +165,11 @@ namespace Drawings
         public void SetCompanyLogoPath(string mstrCompanyLogoFilePath)
         {
             m_mstrLogoFilePath = mstrCompanyLogoFilePath;
+        }
+
+        public Canvas GetCanvas()
+        {
+            return m_canvas;
         }
 
         public int m_iNumData;
