@@ -60,8 +60,8 @@ namespace Drawings
             // 0.12 units long, e.g. Angle 0 gives a barb at (xHead+0.118, yHead+0.021).
             float Angle1 = Angle + 0.17453295F;
             X = xHead;
-            float XL = Convert.ToSingle(Module1.cosf(Angle1) * 0.11999999731779099 + X);
-            float Y = Convert.ToSingle(Module1.sinf(Angle1) * 0.11999999731779099 + yHead);
+            float XL = Convert.ToSingle(FloatMath.cosf(Angle1) * 0.11999999731779099 + X);
+            float Y = Convert.ToSingle(FloatMath.sinf(Angle1) * 0.11999999731779099 + yHead);
             Angle1 = Angle - 0.17453295F;
             // DrawLineTo draws from the stored pen point (m_dX1, m_dY1), so the shaft runs tail to
             // head and the barb triangle closes back at the head.
@@ -69,13 +69,13 @@ namespace Drawings
             m_dY1 = yTail;
             DrawLineTo(xHead, yHead);
             DrawLineTo(XL, Y);
-            DrawLineTo(Convert.ToSingle(Module1.cosf(Angle1) * 0.11999999731779099 + X), Convert.ToSingle(Module1.sinf(Angle1) * 0.11999999731779099 + yHead));
+            DrawLineTo(Convert.ToSingle(FloatMath.cosf(Angle1) * 0.11999999731779099 + X), Convert.ToSingle(FloatMath.sinf(Angle1) * 0.11999999731779099 + yHead));
             DrawLineTo(xHead, yHead);
             // The base line is perpendicular to the shaft and runs WidthBaseLine either side of
             // the head.
-            double XL1 = Module1.sinf(Angle) * (double)WidthBaseLine;
+            double XL1 = FloatMath.sinf(Angle) * (double)WidthBaseLine;
             XL = Convert.ToSingle(xHead - XL1);
-            double YL = Module1.cosf(Angle) * (double)WidthBaseLine;
+            double YL = FloatMath.cosf(Angle) * (double)WidthBaseLine;
             Y = Convert.ToSingle(yHead + YL);
             var XR = Convert.ToSingle(xHead + XL1);
             var YR = Convert.ToSingle(yHead - YL);

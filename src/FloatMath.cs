@@ -2,7 +2,7 @@ using System;
 
 namespace Drawings
 {
-    static class Module1
+    static class FloatMath
     {
         public static float cosf(float fAngle)
         {
