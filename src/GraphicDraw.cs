@@ -21,10 +21,9 @@ namespace Drawings
             WidthBaseLine)
         {
             float Angle;
-            double X;
             // Vertical and horizontal shafts are handled separately because Atan would divide by a
             // near-zero x difference.
-            if (Math.Abs(Convert.ToSingle(xTail - xHead)) < 0.00001F)
+            if (Math.Abs(xTail - xHead) < 0.00001F)
             {
                 if (yTail > yHead)
                 {
@@ -35,7 +34,7 @@ namespace Drawings
                     Angle = -1.5707965F;
                 }
             }
-            else if (Math.Abs(Convert.ToSingle(yTail - yHead)) < 0.00001F)
+            else if (Math.Abs(yTail - yHead) < 0.00001F)
             {
                 if (xTail > xHead)
                 {
@@ -59,8 +58,7 @@ namespace Drawings
             // The barbs sit 0.1745 rad (10 degrees) either side of the shaft direction and are
             // 0.12 units long, e.g. Angle 0 gives a barb at (xHead+0.118, yHead+0.021).
             float Angle1 = Angle + 0.17453295F;
-            X = xHead;
-            float XL = Convert.ToSingle(FloatMath.cosf(Angle1) * 0.11999999731779099 + X);
+            float XL = Convert.ToSingle(FloatMath.cosf(Angle1) * 0.11999999731779099 + xHead);
             float Y = Convert.ToSingle(FloatMath.sinf(Angle1) * 0.11999999731779099 + yHead);
             Angle1 = Angle - 0.17453295F;
             // DrawLineTo draws from the stored pen point (m_dX1, m_dY1), so the shaft runs tail to
@@ -69,7 +67,7 @@ namespace Drawings
             m_dY1 = yTail;
             DrawLineTo(xHead, yHead);
             DrawLineTo(XL, Y);
-            DrawLineTo(Convert.ToSingle(FloatMath.cosf(Angle1) * 0.11999999731779099 + X), Convert.ToSingle(FloatMath.sinf(Angle1) * 0.11999999731779099 + yHead));
+            DrawLineTo(Convert.ToSingle(FloatMath.cosf(Angle1) * 0.11999999731779099 + xHead), Convert.ToSingle(FloatMath.sinf(Angle1) * 0.11999999731779099 + yHead));
             DrawLineTo(xHead, yHead);
             // The base line is perpendicular to the shaft and runs WidthBaseLine either side of
             // the head.
@@ -79,22 +77,20 @@ namespace Drawings
             Y = Convert.ToSingle(yHead + YL);
             var XR = Convert.ToSingle(xHead + XL1);
             var YR = Convert.ToSingle(yHead - YL);
-            double dXR = XR;
             // Ends that differ by less than 0.02 are snapped together so a near-axis base line
             // comes out exactly straight.
-            if (Math.Abs(Convert.ToSingle(XL - dXR)) < 0.02F)
+            if (Math.Abs(XL - XR) < 0.02F)
             {
                 XL = XR;
             }
-            double ydata = YR;
-            if (Math.Abs(Convert.ToSingle(Y - ydata)) < 0.02F)
+            if (Math.Abs(Y - YR) < 0.02F)
             {
                 Y = YR;
             }
             // Moving the pen point draws the base line from the left end to the right end.
             m_dX1 = XL;
             m_dY1 = Y;
-            DrawLineTo(dXR, ydata);
+            DrawLineTo(XR, YR);
         }
 
         protected void MoveToPoint(double dX1, double dY1)
